@@ -1,0 +1,89 @@
+using UnityEngine;
+
+public class Rocket : MonoBehaviour {
+
+	public bool mous;   //слежит ли мышь за бомбой или нет
+	bool bang;      //мертв ли Bangy
+	GameObject brick;
+	float speed = 10.5f;
+	bool grow;
+
+	bool fly = true;   //двигается ли ракета
+	float x, y, z;    //координаты бомбы для Box
+	public float first_size;    //первый размер бомбы
+	public float last_size;     //конечный размер бомбы
+	public float grow_speed;    //как быстро будет расти бомба
+	public GameObject bloom;
+	AudioSource clime;   //для скорости подъема бомбы
+
+	public SphereCollider sphere;   //sfere и box нужны чтобы бомба не сбилась с bricks
+	public BoxCollider box;
+
+	//настройки для Sphere
+	public float sphere_radius;
+
+	//настройки для Box
+	public float box_length;            //размер для box_length
+	public float box_offset;        //offset - отдаленность от bomb, центр для box
+	public float box_offset_Z;     //box_offset_Z - отдаленность в focus параметрах
+
+
+	void Start () {
+		clime = GetComponent<AudioSource> ();
+	}
+
+	void colliders_settings() {    //настройки для box и sphere
+		sphere.radius = sphere_radius;
+
+		// The angles are read before they are overwritten, so the branches below can match the
+		// original orientation.
+		x = (int)transform.eulerAngles.x;
+		y = (int)transform.eulerAngles.y;
+
+		//если две bomb остановятся около друг друга, чтобы не писать 8-10 чекеров, устанавливаем рандом
+		if (Random.value < 0.5f) {    
+
+			transform.eulerAngles = new Vector3 (0, 0, 0);
+			box.size = new Vector3 (box_length, box.size.y, box.size.z);
+			box.center = new Vector3 (box_offset, box.center.y, box_offset_Z);
+
+			bloom.transform.eulerAngles = new Vector3 (180, 0, 90);
+			
+			// Only the three listed (x, y) pairs get an extra turn. Any other starting orientation
+			// keeps the base rotation.
+			if (x == 0 && y == 270) {
+				transform.eulerAngles += new Vector3 (0, 0, 180);
+			} else if (x == 270 && y == 0) {
+				transform.eulerAngles += new Vector3 (0, 0, 90);
+			} else if (x == 90 && y == 0) {
+				transform.eulerAngles += new Vector3 (0, 0, 270);
+			}
+				
+		} else {
+			
+			transform.eulerAngles = new Vector3 (90, 90, 0);
+			// In this orientation the box length runs along y instead of x, and the offsets are
+			// swapped to match.
+			box.size = new Vector3 (box.size.x, box_length, box.size.z);
+			box.center = new Vector3 (-box_offset_Z, box_offset, box.center.z);
+
+			if (x == 0 && y == 270) {
+				transform.eulerAngles += new Vector3 (180, 0, 0);
+			} else if (x == 270 && y == 0) {
+				transform.eulerAngles += new Vector3 (270, 0, 0);
+			} else if (x == 90 && y == 0) {
+				transform.eulerAngles += new Vector3 (90, 0, 0);
+			} 
+		}
+	}
+
+
+	void OnMouseEnter() {
+		mous = true;
+		
+	}
+
+	void OnMouseExit() {
+		mous = false;
+	}
+}
