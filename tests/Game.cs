@@ -1,0 +1,25 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on a fresh host with the example's scenes and empty saved progress.</summary>
+public abstract class Game
+{
+	protected Game()
+	{
+		Host.Reset();
+		Host.prefs_path = Path.Combine(Path.GetTempPath(), "bangy-tests", "PlayerPrefs.txt");
+		PlayerPrefs.DeleteAll();
+		PlaneScript.loadlevel = false;
+		Scenes.Register();
+	}
+
+	protected static void run(float seconds) => Host.Run(seconds);
+
+	protected static GameObject find(string name) => Program.find(name);
+
+	protected static T get<T>(string name) => find(name).GetComponent<T>();
+}
