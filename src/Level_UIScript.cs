@@ -63,7 +63,7 @@ public class Level_UIScript : MonoBehaviour
     void Update()
     {
 		if (keyPress.pause == false) {
-			if (keyPress.die_sitdown == true) {
+			if (keyPress.die_sitdown == true || keyPress.mummy_die == true) {
 				//перезапустить уровень при смерте перса
 				StartCoroutine (Bangy_Die_delay (1.2f, replay_delay));
 			}

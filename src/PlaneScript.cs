@@ -41,7 +41,7 @@ public class PlaneScript : MonoBehaviour
 		{
 
 			//если видео закончилось
-             Application.LoadLevel("Options_Prev");
+             Application.LoadLevel("Options_prev");
 
 		}
 		else 

@@ -695,18 +695,17 @@ public class keyPress : MonoBehaviour
                 }//Решаем рандомная ли будет анимация
                 else
                 {
-                    // Each branch draws a new Random.value, so the chances are not an even 20
-                    // percent each. The last two branches, and mostly the final one, are picked
-                    // more often than their ranges suggest.
-                    if (Random.value < 0.2)
+                    // One draw picks among five ranges 0.2 wide, an even 20 percent each.
+                    float pick = Random.value;
+                    if (pick < 0.2)
                     {
                         animator.SetBool("Bored", true);
                     }
-                    else if (Random.value >= 0.2 && Random.value < 0.4)
+                    else if (pick >= 0.2 && pick < 0.4)
                         animator.SetBool("Bored left", true);
-                    else if (Random.value >= 0.4 && Random.value < 0.6)
+                    else if (pick >= 0.4 && pick < 0.6)
                         animator.SetBool("Bored right", true);
-                    else if (Random.value >= 0.6 && Random.value < 0.8)
+                    else if (pick >= 0.6 && pick < 0.8)
                         animator.SetBool("Bored jump right", true);
                     else
                         animator.SetBool("Bored jump left", true);

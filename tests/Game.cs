@@ -22,4 +22,16 @@ public abstract class Game
 	protected static GameObject find(string name) => Program.find(name);
 
 	protected static T get<T>(string name) => find(name).GetComponent<T>();
+
+	/// <summary>Loads a level and lets Bangy walk in and take the gun (the controller's Wait).</summary>
+	protected static keyPress enter_level(string scene = "1")
+	{
+		Host.Load(scene);
+		run(1.1f);
+		play("Bangy", "Wait");
+		run(0.02f);
+		return get<keyPress>("Bangy");
+	}
+
+	protected static void play(string name, string state) => get<Animator>(name).Play(state);
 }
