@@ -44,10 +44,10 @@ public static class Program
 			Host.SetAxis(w[1], float.Parse(w[2]));
 			break;
 		case "click":
-			click(find(w[1]));
+			click(find(string.Join(" ", w.Skip(1))));
 			break;
 		case "hover":
-			hover(w[2] == "on" ? find(w[1]) : null);
+			hover(w[^1] == "on" ? find(string.Join(" ", w[1..^1])) : null);
 			break;
 		case "play":
 			find(w[1]).GetComponent<Animator>().Play(string.Join(" ", w.Skip(2)));
@@ -57,7 +57,7 @@ public static class Program
 				step();
 			break;
 		case "show":
-			GameObject o = find(w[1]);
+			GameObject o = find(string.Join(" ", w.Skip(1)));
 			Text text = o.GetComponent<Text>();
 			Console.WriteLine(o.name + " active " + o.activeInHierarchy + " position " + o.transform.position + " angles " + o.transform.eulerAngles + (text != null ? " text \"" + text.text + "\"" : ""));
 			break;

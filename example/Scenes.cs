@@ -173,7 +173,7 @@ public static class Scenes
 		(dressing.number1, dressing.number2, dressing.number3, dressing.number4) = (1, 3, 5, 7);
 		var size = background.GetComponent<BackgroundSize>();
 		size.skelet = make("skelet", new Vector3(0, 1, 8), null);
-		size.sarkofag = make("sarkofag", new Vector3(0, 1.2f, plane + 1.5f), null, typeof(Animator));
+		size.sarkofag = make("sarkofag", new Vector3(0, brick, plane + 1.5f), null, typeof(Animator));
 		size.amphore = make("amphore", new Vector3(0, 1, 8), null);
 		size.bomb = make("bomb_prop", new Vector3(0, 1, 8), null);
 		size.switcher = trigger<BoxCollider>("switcher", 1, brick, 1).gameObject;
@@ -189,9 +189,9 @@ public static class Scenes
 		make("Object022", Vector3.zero, null, typeof(AudioSource));
 		var dark_level = animator("dark_level");
 
-		var bangy = make("Bangy", new Vector3(brick * 2 + 0.05f, 1.2f, plane + 1), null, typeof(Animator), typeof(Rigidbody), typeof(AudioSource), typeof(BoxCollider), typeof(Renderer), typeof(keyPress));
+		var bangy = make("Bangy", new Vector3(brick * 2 + 0.05f, brick, plane + 1), null, typeof(Animator), typeof(Rigidbody), typeof(AudioSource), typeof(BoxCollider), typeof(Renderer), typeof(keyPress));
 		bangy.transform.eulerAngles = new Vector3(0, 180, 0);
-		bangy.GetComponent<BoxCollider>().center = new Vector3(0, 0.7f, 0);
+		bangy.GetComponent<BoxCollider>().center = new Vector3(0, -0.3f, 0);
 		bangy.GetComponent<BoxCollider>().size = new Vector3(0.8f, 1.6f, 0.8f);
 		var player = bangy.GetComponent<keyPress>();
 		(player.walk_speed, player.run_speed, player.walk_rotation_speed, player.run_rotation_speed) = (1, 3, 180, 720);
@@ -221,7 +221,7 @@ public static class Scenes
 			(gold.fall_speed, gold.ray_distance, gold.a_inc, gold.a_for_die, gold.agr_number) = (2, 0.45f, 4, 3, number);
 			coins[number] = gold.gameObject;
 		}
-		var mummy = trigger<Mummy>("Mummy", 7, 1.2f, 1, plane + 1);
+		var mummy = trigger<Mummy>("Mummy", 7, brick, 1, plane + 1);
 		mummy.gameObject.AddComponent<Animator>();
 		mummy.transform.eulerAngles = new Vector3(0, 180, 0);
 		(mummy.bangy, mummy.sarkofag, mummy.gold1, mummy.gold2, mummy.gold3) = (bangy, size.sarkofag, coins[0], coins[1], coins[2]);

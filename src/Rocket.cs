@@ -32,6 +32,69 @@ public class Rocket : MonoBehaviour {
 		clime = GetComponent<AudioSource> ();
 	}
 
+	void Update () {
+		if (keyPress.pause)
+			return;
+		if (fly) {
+			// The rocket flies along its facing until a brick (layer 8) is right ahead, then sticks to it as a mine.
+			RaycastHit hit;
+			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit, speed * Time.deltaTime, 1 << 8)) {
+				brick = hit.collider.gameObject;
+				fly = false;
+				colliders_settings ();
+				bloom.SetActive (true);
+				transform.localScale = new Vector3 (first_size, first_size, first_size);
+				grow = true;
+			} else
+				transform.Translate (Vector3.forward * speed * Time.deltaTime);
+		} else if (grow) {
+			transform.localScale += new Vector3 (grow_speed, grow_speed, grow_speed) * Time.deltaTime;
+			if (transform.localScale.x >= last_size) {
+				transform.localScale = new Vector3 (last_size, last_size, last_size);
+				grow = false;
+			}
+		}
+	}
+
+	void OnMouseDown() {
+		// A click sets off a stuck mine: the explosion, the shake, its brick blown, and the blast
+		// reaches one brick length.
+		if (keyPress.pause || fly)
+			return;
+		GameObject explosion = keyPress.explosion_list.Find (e => !e.activeSelf);
+		explosion.transform.position = transform.position;
+		explosion.SetActive (true);
+		CameraScript.bang = true;
+		CameraScript.bang_time = CameraScript.start_bang_time;
+		blow (brick);
+		foreach (Collider other in Physics.OverlapSphere (transform.position, 2.2f)) {
+			if (other.name == "Bangy") {
+				other.GetComponent<keyPress> ().blast (transform.position);
+			} else if (other.name == "Gold") {
+				// A broken coin takes the HUD slot after the highest one used.
+				other.gameObject.SetActive (false);
+				keyPress.gold_bang_count = (keyPress.gold_count > keyPress.gold_bang_count ? keyPress.gold_count : keyPress.gold_bang_count) + 1;
+			} else if (other.name == "Mummy") {
+				blow (other.gameObject);
+			} else if (other.name == "switcher") {
+				keyPress.trap_switch_off = true;
+			}
+		}
+		// OnMouseExit won't come once the mine is hidden.
+		mous = false;
+		gameObject.SetActive (false);
+	}
+
+	void blow(GameObject target) {    //объект скрывается, кусок из bang_list летит от бомбы
+		target.SetActive (false);
+		GameObject piece = keyPress.bang_list.Find (b => !b.activeSelf);
+		if (piece != null) {
+			piece.transform.position = target.transform.position;
+			piece.transform.eulerAngles = new Vector3 (0, 0, target.transform.position.x > transform.position.x ? 315 : 0);
+			piece.SetActive (true);
+		}
+	}
+
 	void colliders_settings() {    //настройки для box и sphere
 		sphere.radius = sphere_radius;
 

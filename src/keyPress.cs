@@ -916,7 +916,30 @@ public class keyPress : MonoBehaviour
     }
 
     /// <summary>
-    /// fly_left and fly_point are never set in this class and are expected to be set elsewhere.
+    /// A mine's blast throws the player two brick lengths: up when the mine is below him, else
+    /// sideways away from it. The flying moves below then fly him.
+    /// </summary>
+    public void blast(Vector3 mine)
+    {
+        if (mine.y < transform.position.y)
+        {
+            fly_up = true;
+            fly_point = transform.position.y + 2 * brick_length;
+        }
+        else if (mine.x > transform.position.x)
+        {
+            fly_left = true;
+            fly_point = transform.position.x - 2 * brick_length;
+        }
+        else
+        {
+            fly_right = true;
+            fly_point = transform.position.x + 2 * brick_length;
+        }
+    }
+
+    /// <summary>
+    /// fly_left and fly_point are set by blast when a mine goes off.
     /// Physics is frozen while the flight runs, and the player's own Translate calls move it.
     /// </summary>
     void flying_left()

@@ -171,7 +171,7 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 
-		// Falls under gravity and lands on top of the non-trigger colliders below.
+		// Falls under gravity and lands on top of the non-trigger colliders below (or sunk in by up to 0.1).
 		internal void fall(float dt)
 		{
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) {
@@ -189,7 +189,7 @@ namespace UnityEngine
 			float floor = float.NegativeInfinity;
 			foreach (Collider c in Physics.colliders.Where(c => !c.isTrigger && c.gameObject != gameObject)) {
 				var (clo, chi) = c.bounds;
-				if (clo.x < hi.x && lo.x < chi.x && clo.z < hi.z && lo.z < chi.z && chi.y <= lo.y + 0.01f)
+				if (clo.x < hi.x && lo.x < chi.x && clo.z < hi.z && lo.z < chi.z && chi.y <= lo.y + 0.1f)
 					floor = Math.Max(floor, chi.y);
 			}
 			float dy = velocity.y * dt;
