@@ -196,7 +196,7 @@ public static class Scenes
 		var player = bangy.GetComponent<keyPress>();
 		(player.walk_speed, player.run_speed, player.walk_rotation_speed, player.run_rotation_speed) = (1, 3, 180, 720);
 		(player.ray_distance, player.time_to_bored, player.fly_speed, player.fly_rotation_speed, player.time_to_fire) = (1.15f, 5, 4, 720, 0.1f);
-		(player.start_position_z, player.end_position_z, player.rockets_number) = (plane, plane + 2, 5);
+		(player.start_position_z, player.end_position_z, player.rockets_number) = (plane, plane + 1, 5);
 		player.Bangy = bangy.GetComponent<Renderer>();
 		player.boom = animator("boom", bangy.transform);
 		player.dust = animator("dust", null);
@@ -291,9 +291,8 @@ public static class Scenes
 		var coins = new Animator[3];
 		for (int i = 0; i < 3; i++) {
 			var coin = ui("result_gold" + (i + 1), root.transform, typeof(Animator), typeof(FlareScr), typeof(Gold_Flare));
-			var flare = animator("flare", coin.transform);
-			coin.GetComponent<FlareScr>().flare = flare.gameObject;
-			coin.GetComponent<Gold_Flare>().flare_animator = flare;
+			coin.GetComponent<FlareScr>().flare = animator("flare", coin.transform).gameObject;
+			coin.GetComponent<Gold_Flare>().flare_animator = animator("glint", coin.transform);
 			coins[i] = coin.GetComponent<Animator>();
 		}
 		(end.gold1_anim, end.gold2_anim, end.gold3_anim) = (coins[0], coins[1], coins[2]);
@@ -308,6 +307,7 @@ public static class Scenes
 		(end.time_bonus, end.time_bonus_score) = (text("time_bonus", "Time bonus"), text("time_bonus_score", "0"));
 		(end.bomb_bonus, end.bomb_bonus_score) = (text("bomb_bonus", "Bomb bonus"), text("bomb_bonus_score", "0"));
 		(end.score, end.score_score, end.rezultat) = (text("score", "Score"), text("score_score", "0"), text("rezultat", ""));
+		ui("flare_delay", root.transform, typeof(Flare_delay)).GetComponent<Flare_delay>().flare_delay = 5;
 		(end.score_for_gold, end.time_for_level, end.Bangy, end.flare_delay, end.dark_level, end.replay_delay) = (100, 60, player.gameObject, 2, dark_level, 1);
 		player.end_level_objects[0] = root;
 		player.end_level_objects[1] = make("result_back", Vector3.zero, null);

@@ -33,5 +33,13 @@ public abstract class Game
 		return get<keyPress>("Bangy");
 	}
 
+	/// <summary>Clicks the object; the scene loads after the one-second fade.</summary>
+	protected static void click_loads(string name, string scene)
+	{
+		Program.click(find(name));
+		run(1.1f);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
 	protected static void play(string name, string state) => get<Animator>(name).Play(state);
 }

@@ -4,7 +4,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
+
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
