@@ -22,7 +22,7 @@ public class MenuTests : Game
 	// A key fades (dark_level's Bool) and the scene loads after the fade.
 	static void key_fades_to(string scene)
 	{
-		Host.Press(KeyCode.Return);
+		Host.Press(KeyCode.Space);
 		run(0.02f);
 		Assert.True(get<Animator>("dark_level").GetBool("Bool"));
 		run(1.1f);

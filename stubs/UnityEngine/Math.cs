@@ -12,7 +12,7 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
-		public static Vector3 one => new Vector3(1, 1, 1);
+		internal static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 left => new Vector3(-1, 0, 0);
@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
 
-		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+		internal float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles => euler;
 
-		public static Quaternion Euler(Vector3 e)
+		internal static Quaternion Euler(Vector3 e)
 		{
 			Quaternion r;
 			r.euler = new Vector3(normal(e.x), normal(e.y), normal(e.z));

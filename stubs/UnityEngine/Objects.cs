@@ -13,12 +13,7 @@ namespace UnityEngine
 		public virtual string name { get => object_name; set => object_name = value; }
 
 		/// <summary>Clones a GameObject with its children and components; see GameObject.clone.</summary>
-		public static Object Instantiate(Object original)
-		{
-			if (original is Component c)
-				return GameObject.clone(c.gameObject, out var map).GetComponents().ElementAt(c.gameObject.components.IndexOf(c));
-			return GameObject.clone((GameObject)original, out _);
-		}
+		public static Object Instantiate(Object original) => GameObject.clone((GameObject)original);
 
 		/// <summary>The active objects, or the components of the given type on active objects.</summary>
 		public static Object[] FindObjectsOfType(Type type)
@@ -74,7 +69,7 @@ namespace UnityEngine
 			return default;
 		}
 
-		public IEnumerable<Component> GetComponents() => components;
+		internal IEnumerable<Component> GetComponents() => components;
 
 		public T AddComponent<T>() where T : Component, new() => (T)attach(new T());
 
@@ -97,9 +92,9 @@ namespace UnityEngine
 
 		// Clones the hierarchy; fields of the clone's components that referred into the original
 		// hierarchy are pointed at the clone's own parts.
-		internal static GameObject clone(GameObject original, out Dictionary<object, object> map)
+		internal static GameObject clone(GameObject original)
 		{
-			map = new Dictionary<object, object>();
+			var map = new Dictionary<object, object>();
 			GameObject copy = copy_tree(original, null, map);
 			foreach (Component c in map.Values.OfType<Component>())
 				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)

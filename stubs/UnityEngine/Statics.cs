@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static int height { get; internal set; } = 1080;
 	}
 
-	public enum KeyCode { None, Space, Return, Escape, Mouse0 }
+	public enum KeyCode { Space, Mouse0 }
 
 	public static class Input
 	{
