@@ -85,7 +85,7 @@ public class Rocket : MonoBehaviour {
 		gameObject.SetActive (false);
 	}
 
-	void blow(GameObject target) {    //объект скрывается, кусок из bang_list летит от бомбы
+	void blow(GameObject target) {    //the object hides and a piece of bang_list flies off, away from the mine
 		target.SetActive (false);
 		GameObject piece = keyPress.bang_list.Find (b => !b.activeSelf);
 		if (piece != null) {
