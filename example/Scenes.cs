@@ -127,7 +127,7 @@ public static class Scenes
 	}
 
 	/// <summary>One brick: layer 8, 2.2 wide, turned as the modelling program exported it.</summary>
-	public static GameObject brick_at(string name, float cell, float y)
+	static GameObject brick_at(string name, float cell, float y)
 	{
 		var b = make(name, new Vector3(brick * cell + 0.05f, y, plane), null, typeof(BoxCollider));
 		b.layer = 8;

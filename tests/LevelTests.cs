@@ -211,7 +211,7 @@ public class LevelTests : Game
 		run(1);
 		Assert.True(red.transform.position.z > Scenes.plane + 0.5f);
 		Assert.Contains(red, keyPress.red_bricks_list);
-		Assert.Equal(new Vector3(2, 8, 2), red.GetComponents().OfType<BoxCollider>().Last().size);
+		Assert.Equal(new Vector3(2, 8, 2), red.components.OfType<BoxCollider>().Last().size);
 
 		keyPress.trap_switch_off = true;
 		run(0.04f);

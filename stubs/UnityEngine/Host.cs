@@ -1,6 +1,5 @@
 // Plain stand-in for the Unity engine: the host's part (scenes, frames, input, mouse, screen), stand-in only.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -39,12 +38,7 @@ namespace UnityEngine
 		/// <summary>Destroys the scene's objects and builds the named one (static fields stay).</summary>
 		public static void Load(string scene)
 		{
-			foreach (GameObject o in objects)
-				o.destroyed = true;
-			objects.Clear();
-			Physics.reset();
-			pending = null;
-			Application.loadedLevelName = scene;
+			clear(scene);
 			Time.timeSinceLevelLoad = 0;
 			scenes[scene]();
 		}
@@ -109,12 +103,7 @@ namespace UnityEngine
 		/// <summary>For tests: no objects or scenes, time and input back to the start, preferences reread.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject o in objects)
-				o.destroyed = true;
-			objects.Clear();
-			Physics.reset();
-			pending = null;
-			Application.loadedLevelName = "";
+			clear("");
 			scenes.Clear();
 			frame = 0;
 			time = 0;
@@ -126,6 +115,16 @@ namespace UnityEngine
 			Input.down.Clear();
 			SetScreen(1920, 1080);
 			PlayerPrefs.reload();
+		}
+
+		static void clear(string scene)
+		{
+			foreach (GameObject o in objects)
+				o.destroyed = true;
+			objects.Clear();
+			Physics.reset();
+			pending = null;
+			Application.loadedLevelName = scene;
 		}
 
 		static bool live(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;

@@ -69,8 +69,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		internal IEnumerable<Component> GetComponents() => components;
-
 		public T AddComponent<T>() where T : Component, new() => (T)attach(new T());
 
 		Component attach(Component c)
