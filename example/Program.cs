@@ -16,8 +16,10 @@ public static class Program
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
+		// Every load prints its scene, a reload too, and the pointer is off the new objects.
+		foreach (var (name, build) in Host.scenes.ToList())
+			Host.Register(name, () => { pointer = null; build(); Console.WriteLine("scene " + name); });
 		Host.Load("Intro");
-		Console.WriteLine("scene Intro");
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) {
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -56,10 +58,22 @@ public static class Program
 			for (int i = 0; i < Math.Round(float.Parse(w[1]) / 0.02f) && !Host.quit; i++)
 				step();
 			break;
+		case "screen":
+			Host.SetScreen(int.Parse(w[1]), int.Parse(w[2]));
+			break;
+		case "event":
+			find(string.Join(" ", w[1..^1])).SendMessage(w[^1]);
+			break;
 		case "show":
 			GameObject o = find(string.Join(" ", w.Skip(1)));
 			Text text = o.GetComponent<Text>();
-			Console.WriteLine(o.name + " active " + o.activeInHierarchy + " position " + o.transform.position + " angles " + o.transform.eulerAngles + (text != null ? " text \"" + text.text + "\"" : ""));
+			Image image = o.GetComponent<Image>();
+			Animator animator = o.GetComponent<Animator>();
+			Button button = o.GetComponent<Button>();
+			Console.WriteLine(o.name + " active " + o.activeInHierarchy + " position " + o.transform.position + " angles " + o.transform.eulerAngles + (text != null ? " text \"" + text.text + "\"" : "")
+				+ (image != null ? " sprite " + image.sprite?.name : "")
+				+ (animator != null ? " enabled " + animator.enabled + " state " + animator.state + " bools " + string.Join(",", animator.bools.Where(b => b.Value).Select(b => b.Key)) : "")
+				+ (button != null ? " interactable " + button.interactable : ""));
 			break;
 		default:
 			Console.WriteLine("unknown command " + w[0]);
@@ -67,15 +81,7 @@ public static class Program
 		}
 	}
 
-	static void step()
-	{
-		string scene = Application.loadedLevelName;
-		Host.Step(0.02f);
-		if (Application.loadedLevelName != scene)
-			Console.WriteLine("scene " + Application.loadedLevelName);
-		if (Application.loadedLevelName != scene)
-			pointer = null;
-	}
+	static void step() => Host.Step(0.02f);
 
 	/// <summary>An object of the scene by name, else the one whose Text shows that name (a level tile).</summary>
 	public static GameObject find(string name)
