@@ -147,7 +147,7 @@ public static class Scenes
 	/// <summary>
 	/// The level layout all twenty scenes share: a floor of bricks (cells 0-9), walls at cells 0
 	/// and 9, a ledge at cell 5 with a coin on it, a trap at cell 4, the exit at cell 8, the mummy
-	/// at cell 7 and a deep floor below.
+	/// at cell 7 and a deep floor below, three bricks down (two under cell 3, for a jump down).
 	/// </summary>
 	static void level()
 	{
@@ -155,7 +155,7 @@ public static class Scenes
 		for (int cell = 0; cell <= 9; cell++) {
 			if (cell != 4)
 				brick_at("brick", cell, 0);
-			brick_at("deep_brick", cell, -3 * brick);
+			brick_at("deep_brick", cell, (cell == 3 ? -2 : -3) * brick);
 		}
 		foreach (int cell in new[] { 0, 9 }) {
 			brick_at("wall", cell, brick);

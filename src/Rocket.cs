@@ -36,10 +36,12 @@ public class Rocket : MonoBehaviour {
 		if (keyPress.pause)
 			return;
 		if (fly) {
-			// The rocket flies along its facing until a brick (layer 8) is right ahead, then sticks to it as a mine.
+			// The rocket flies along its facing until a brick (layer 8) is right ahead, then sticks to it as a mine;
+			// one that starts inside a brick (an up shot under a low brick) sticks to that brick.
 			RaycastHit hit;
-			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit, speed * Time.deltaTime, 1 << 8)) {
-				brick = hit.collider.gameObject;
+			Collider start = System.Array.Find (Physics.OverlapSphere (transform.position, 0), c => c.gameObject.layer == 8);
+			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit, speed * Time.deltaTime, 1 << 8) || start != null) {
+				brick = start != null ? start.gameObject : hit.collider.gameObject;
 				fly = false;
 				colliders_settings ();
 				bloom.SetActive (true);
@@ -58,7 +60,7 @@ public class Rocket : MonoBehaviour {
 
 	void OnMouseDown() {
 		// A click sets off a stuck mine: the explosion, the shake, its brick blown, and the blast
-		// reaches one brick length.
+		// reaches half a brick, the mine's own cell.
 		if (keyPress.pause || fly)
 			return;
 		GameObject explosion = keyPress.explosion_list.Find (e => !e.activeSelf);
@@ -67,7 +69,7 @@ public class Rocket : MonoBehaviour {
 		CameraScript.bang = true;
 		CameraScript.bang_time = CameraScript.start_bang_time;
 		blow (brick);
-		foreach (Collider other in Physics.OverlapSphere (transform.position, 2.2f)) {
+		foreach (Collider other in Physics.OverlapSphere (transform.position, 1.1f)) {
 			if (other.name == "Bangy") {
 				other.GetComponent<keyPress> ().blast (transform.position);
 			} else if (other.name == "Gold") {

@@ -134,12 +134,16 @@ public class LevelTests : Game
 		Assert.True(keyPress.fly_gold_die);
 		Assert.True(get<Animator>("Bangy").GetBool("Fall"));
 
+		// The hole of cell 3 drops to a deep brick two down.
 		bangy = enter_level();
-		at("brick", 2, 0).SetActive(false);
-		at("deep_brick", 2, -3 * Scenes.brick).transform.position += new Vector3(0, Scenes.brick, 0);
+		at("brick", 3, 0).SetActive(false);
+		Host.SetAxis("Horizontal", 1);
+		run(0.8f);
+		Host.SetAxis("Horizontal", 0);
 		run(0.2f);
 		Assert.False(keyPress.fly_gold_die);
 		Assert.True(get<Animator>("Bangy").GetBool("Jump down"));
+		Assert.False(get<Animator>("Bangy").GetBool("Fall"));
 		run(2);
 		Assert.Equal(1.1f - 2 * Scenes.brick + 1.1f, bangy.transform.position.y, 1);
 	}

@@ -87,6 +87,18 @@ public class RocketTests : Game
 		}
 		Assert.True(bloomed);
 		Assert.Equal(stuck, rocket.transform.position);
+
+		// An up shot under the ledge starts inside it and sticks there; its blast leaves the coin on the ledge to fall.
+		play("Bangy", "Wait up");
+		run(0.02f);
+		Host.Press(KeyCode.Space);
+		run(1);
+		GameObject up = Host.Objects.Single(o => o.name == "rocket(Clone)" && o.activeSelf && o != rocket.gameObject);
+		Assert.InRange(up.transform.position.y, 3.3f, 4);
+		Program.click(up);
+		Assert.DoesNotContain(Physics.OverlapSphere(new Vector3(5 * Scenes.brick + 0.05f, 2 * Scenes.brick, Scenes.plane), 0.1f), c => c.name == "ledge");
+		run(0.3f);
+		Assert.True(Host.Objects.Single(o => o.name == "Gold" && o.GetComponent<Gold>().agr_number == 1).GetComponent<Animator>().GetBool("Fly"));
 	}
 
 	[Fact]
@@ -133,10 +145,14 @@ public class RocketTests : Game
 		run(0.3f);
 		Rocket rocket = get<Rocket>("rocket(Clone)");
 		Assert.InRange(rocket.transform.position.y, 1.1f, 1.1f + 0.21f);
+		// The blast reaches half a brick: a coin right beside the mine breaks, the one on the next cell stays.
+		GameObject[] coins = Host.Objects.Where(o => o.name == "Gold").ToArray();
+		coins[2].transform.position = new Vector3(rocket.transform.position.x + 1.2f, 1.5f, Scenes.plane);
 		Program.click(rocket.gameObject);
 		run(0.3f);
 		Assert.True(bangy.transform.position.y > Scenes.brick + 0.5f);
-		Assert.False(Host.Objects.First(o => o.name == "Gold").activeSelf);
+		Assert.False(coins[2].activeSelf);
+		Assert.True(coins[0].activeSelf);
 		Assert.Equal(2, keyPress.gold_bang_count);
 		Assert.Same(get<GoldScript>("gold_icon2").GoldBang, get<Image>("gold_icon2").sprite);
 	}
