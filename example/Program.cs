@@ -55,8 +55,7 @@ public static class Program
 			find(w[1]).GetComponent<Animator>().Play(string.Join(" ", w.Skip(2)));
 			break;
 		case "run":
-			for (int i = 0; i < Math.Round(float.Parse(w[1]) / 0.02f) && !Host.quit; i++)
-				step();
+			Host.Run(float.Parse(w[1]));
 			break;
 		case "screen":
 			Host.SetScreen(int.Parse(w[1]), int.Parse(w[2]));
