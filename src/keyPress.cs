@@ -1182,7 +1182,7 @@ public class keyPress : MonoBehaviour
                 red_bricks_list[i].transform.Translate(new Vector3(0f, trap_speed, 0f) * Time.deltaTime);
             }
             else
-                red_bricks_list.RemoveAt(i);
+                red_bricks_list.RemoveAt(i--);
         }
 
         // The lowering stops on its own once no bricks are left to move.
