@@ -41,5 +41,7 @@ public abstract class Game
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
+	protected static GameObject coin(int number) => Host.Objects.First(o => o.name == "Gold" && o.GetComponent<Gold>().agr_number == number);
+
 	protected static void play(string name, string state) => get<Animator>(name).Play(state);
 }

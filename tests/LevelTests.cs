@@ -47,8 +47,6 @@ public class LevelTests : Game
 	static GameObject at(string name, float cell, float y) =>
 		Host.Objects.First(o => o.name == name && System.Math.Abs(o.transform.position.x - (Scenes.brick * cell + 0.05f)) < 0.01f && System.Math.Abs(o.transform.position.y - y) < 0.01f);
 
-	static GameObject coin(int number) => Host.Objects.First(o => o.name == "Gold" && o.GetComponent<Gold>().agr_number == number);
-
 	[Fact]
 	public void Bangy_walks_in_takes_the_gun_and_the_camera_zooms_to_play()
 	{

@@ -98,7 +98,7 @@ public class RocketTests : Game
 		Program.click(up);
 		Assert.DoesNotContain(Physics.OverlapSphere(new Vector3(5 * Scenes.brick + 0.05f, 2 * Scenes.brick, Scenes.plane), 0.1f), c => c.name == "ledge");
 		run(0.3f);
-		Assert.True(Host.Objects.Single(o => o.name == "Gold" && o.GetComponent<Gold>().agr_number == 1).GetComponent<Animator>().GetBool("Fly"));
+		Assert.True(coin(1).GetComponent<Animator>().GetBool("Fly"));
 	}
 
 	[Fact]
