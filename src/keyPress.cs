@@ -482,10 +482,10 @@ public class keyPress : MonoBehaviour
     {
         GameObject[] go = FindObjectsOfType(typeof(GameObject)) as GameObject[];
 
-        foreach(GameObject asd in go)
+        foreach(GameObject obj in go)
         {
-            if(asd.name != "Directional light")
-                asd.SetActive(false);
+            if(obj.name != "Directional light")
+                obj.SetActive(false);
         }
 
         // end_level_objects must hold three non-null entries; Start already depends on index 0 and
